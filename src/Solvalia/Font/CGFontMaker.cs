@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[AddComponentMenu("SolvaliaGames/Font/FontMaker")]
+[ExecuteInEditMode]
+public class CGFontMaker : MonoBehaviour 
+{
+
+}

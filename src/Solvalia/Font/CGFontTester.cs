@@ -1,0 +1,7 @@
+using UnityEngine;
+[AddComponentMenu("SolvaliaGames/Font/FontTester")]
+[ExecuteInEditMode]
+public class CGFontTester : MonoBehaviour 
+{
+	
+}

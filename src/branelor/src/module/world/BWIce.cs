@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class BWIce : BWCustomWorld
+{
+    public BWIce()
+    {
+    }
+
+    public override void setInfo()
+    {
+        base.setInfo();
+
+        name = BWActivity.getStr(R_string.worlds_ice);
+        firstLevelMessage = BWActivity.getStr(R_string.worlds_hint_ice);
+
+        assetsPath = R_Paths.Worlds_Ice;
+
+        backgroundPrefab = R_Prefab.Worlds_Ice_Background_Prefab_background;
+
+        achievementID_Google = "ACHIEVEMENT_ID_ICE";
+        achievementID_Apple = "Ice";
+
+        StarsNeedForOpen = 30;
+    }
+
+    public override void setLevels()
+    {
+        base.setLevels();
+    }
+
+    public override void setTextures()
+    {
+        base.setTextures();
+
+        textures.world_logo_menu = AllTextures.get(R_Png.Worlds_Ice_Logo_menu);
+        textures.button_level = AllTextures.get(R_Png.Worlds_Ice_Button_level);
+
+        textures.ballOverlay = AllTextures.get(R_Png.Worlds_Ice_Balls_Overlay);
+    }
+
+    public override void setGameObjects()
+    {
+        base.setGameObjects();
+
+        objects.addStandartBall(AllTextures.get(R_Png.Worlds_Ice_Balls_1), textures.ballOverlay);
+        objects.addStandartBall(AllTextures.get(R_Png.Worlds_Ice_Balls_2), textures.ballOverlay);
+        objects.addStandartBall(AllTextures.get(R_Png.Worlds_Ice_Balls_3), textures.ballOverlay);
+        objects.addStandartBall(AllTextures.get(R_Png.Worlds_Ice_Balls_4), textures.ballOverlay);
+        objects.addStandartBall(AllTextures.get(R_Png.Worlds_Ice_Balls_5), textures.ballOverlay);
+        objects.addStandartBall(AllTextures.get(R_Png.Worlds_Ice_Balls_6), textures.ballOverlay);
+        objects.addStandartBall(AllTextures.get(R_Png.Worlds_Ice_Balls_7), textures.ballOverlay);
+
+        objects.addStandartBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Box1));
+        objects.addStandartBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Box2));
+        objects.addStandartBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Box3));
+        objects.addStandartBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Box4));
+        objects.addStandartBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Box5));
+
+        int a = objects.boxes_stand.Count;
+
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Triangle1), a);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Triangle2), a);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Triangle3), a);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Triangle4), a);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Ice_Boxes_Triangle5), a);
+    }
+
+    public override void setEffects()
+    {
+        base.setEffects();
+
+        effects.effectDestroy = R_Prefab.Worlds_Ice_Effects_Prefab_destroy;
+    }
+}
