@@ -1,0 +1,2 @@
+// строка прочитанного списка
+public delegate void OnItemReadListener(string AItem);
