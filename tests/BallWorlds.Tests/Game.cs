@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -38,6 +40,35 @@ public class Game : IDisposable
 	public string Text(string path)
 	{
 		return Find(path).GetComponent<TextMesh>().text;
+	}
+
+	/// <summary>Drags each ball of the pattern, as a player would, to where the preview shows it.</summary>
+	public void Solve()
+	{
+		List<GameObject> targets = new List<GameObject>();
+		foreach (Transform item in Children("preview_container")) targets.Add(item.gameObject.GetObj("obj"));
+		foreach (Transform item in Children("gameBoxScene"))
+		{
+			GameObject ball = item.gameObject.GetObjWithoutCheck("obj");
+			if (item.name != "BWBallStandart" || ball == null || !ball.activeInHierarchy) continue;
+			GameObject target = targets.Find(t => t.Sprite() == ball.Sprite());
+			targets.Remove(target);
+			Vector3 from = ball.transform.position, to = target.transform.localPosition;
+			Run(Command("press", from), Command("move", to), "wait 0.5", "release");
+		}
+	}
+
+	public List<Transform> Children(string path)
+	{
+		Transform t = Find(path).transform;
+		List<Transform> result = new List<Transform>();
+		for (int i = 0; i < t.childCount; i++) result.Add(t.GetChild(i));
+		return result;
+	}
+
+	static string Command(string name, Vector3 p)
+	{
+		return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", name, p.x, p.y);
 	}
 
 	public void Dispose()
