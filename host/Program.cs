@@ -97,6 +97,7 @@ public static class Host
 			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
 			bool hasText = text != null && text.text.Length > 0;
 			if (!hasText && (sprite == null || sprite.sprite == null)) continue;
+			if (go.transform.lossyScale.x == 0 || go.transform.lossyScale.y == 0) continue; // scaled to nothing: not seen
 			Vector3 p = go.transform.position;
 			result.Append(string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.00}, {2:0.00})", go.name, p.x, p.y));
 			if (hasText) result.Append(" \"" + text.text.Replace(Environment.NewLine, "\\n").Replace("\n", "\\n") + "\"");

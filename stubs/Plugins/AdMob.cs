@@ -1,4 +1,5 @@
-// Stand-in for the AdMob plug-in: an interstitial ad service without network; it keeps and prints what it is asked.
+// Stand-in for the AdMob plug-in: an interstitial ad service without network; it keeps and prints what it is asked
+// and, as the plug-in, reports an ad received or closed in a later frame.
 using System;
 using UnityEngine;
 
@@ -31,7 +32,7 @@ public class AdmobAd
 		InterstitialsLoaded++;
 		InterstitialReady = true;
 		Debug.Log("AdMob: interstitial loaded");
-		AdmobAdAgent.RaiseReceiveAdInterstitial();
+		Player.Post(AdmobAdAgent.RaiseReceiveAdInterstitial);
 	}
 
 	// shows a loaded interstitial; the player closes it at once
@@ -45,7 +46,7 @@ public class AdmobAd
 		InterstitialReady = false;
 		InterstitialsShown++;
 		Debug.Log("AdMob: interstitial shown");
-		AdmobAdAgent.RaiseDismissScreenInterstitial();
+		Player.Post(AdmobAdAgent.RaiseDismissScreenInterstitial);
 	}
 }
 

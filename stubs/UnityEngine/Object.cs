@@ -365,7 +365,16 @@ namespace UnityEngine
 		internal override void DestroyNow()
 		{
 			if (destroyed) return;
-			if (awoken) Call("OnDestroy");
+			// as Unity: an exception in OnDestroy is logged and the object is destroyed all the same
+			try
+			{
+				if (awoken) Call("OnDestroy");
+			}
+			catch (Exception e)
+			{
+				Player.errors.Add(e);
+				Debug.LogError(e);
+			}
 			base.DestroyNow();
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in of the Unity player: it loads a layout as the scene, runs the frames (Start, FixedUpdate and the
+// Stand-in of the Unity player: it loads a layout as the scene, runs the frames (plug-ins' callbacks, Start, FixedUpdate and the
 // plain physics step, mouse messages, Update, LateUpdate, the end-of-frame destruction) and takes the pointer
 // and the back key from the host.
 using System;
@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
+		static readonly List<Action> posted = new List<Action>();
 		public static readonly List<Exception> errors = new List<Exception>();
 		public static bool quitRequested;
 
@@ -33,6 +34,7 @@ namespace UnityEngine
 			foreach (GameObject go in roots.ToArray()) go.DestroyNow();
 			roots.Clear();
 			destroyQueue.Clear();
+			posted.Clear();
 			errors.Clear();
 			PlayerPrefs.Forget();
 			Time.timeScale = 1f;
@@ -46,6 +48,9 @@ namespace UnityEngine
 		public static void Press(float x, float y) { Move(x, y); nextPress = true; }
 		public static void Release() { nextRelease = true; }
 		public static void Back() { nextBack = true; }
+
+		/// <summary>A native plug-in's callback: Unity hands it to the scripts in a later frame, not during the call.</summary>
+		public static void Post(Action callback) { posted.Add(callback); }
 
 		/// <summary>Moves the pointer to a point of the world.</summary>
 		public static void Move(float x, float y)
@@ -75,6 +80,20 @@ namespace UnityEngine
 			else if (nextRelease) Input.held = false;
 			nextRelease = nextRelease && nextPress;
 			nextPress = nextMove = nextBack = false;
+			Action[] callbacks = posted.ToArray();
+			posted.Clear();
+			foreach (Action callback in callbacks)
+			{
+				try
+				{
+					callback();
+				}
+				catch (Exception e)
+				{
+					errors.Add(e);
+					Debug.LogError(e);
+				}
+			}
 
 			foreach (MonoBehaviour b in Behaviours())
 			{
