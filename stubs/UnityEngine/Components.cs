@@ -54,7 +54,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material sharedMaterial;
 
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }

@@ -35,7 +35,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return pointer; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && pressed; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && released; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Escape && backKey; }
 		public static int touchCount { get { return held || released ? 1 : 0; } }
 
@@ -158,7 +157,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Values()[key] = value.ToString(CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { Values()[key] = value; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static void DeleteAll() { Values().Clear(); }
 
 		public static int GetInt(string key, int defaultValue)
 		{
