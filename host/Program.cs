@@ -87,7 +87,7 @@ public static class Host
 		return p;
 	}
 
-	/// <summary>Each visible object with a text or a picture: name, position and text.</summary>
+	/// <summary>Each visible object with a text or a picture: name, position, picture and text.</summary>
 	public static string Screen()
 	{
 		StringBuilder result = new StringBuilder();
@@ -100,6 +100,7 @@ public static class Host
 			if (go.transform.lossyScale.x == 0 || go.transform.lossyScale.y == 0) continue; // scaled to nothing: not seen
 			Vector3 p = go.transform.position;
 			result.Append(string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.00}, {2:0.00})", go.name, p.x, p.y));
+			if (sprite != null && sprite.sprite != null) result.Append(" [" + sprite.sprite.name + "]");
 			if (hasText) result.Append(" \"" + text.text.Replace(Environment.NewLine, "\\n").Replace("\n", "\\n") + "\"");
 			result.AppendLine();
 		}
