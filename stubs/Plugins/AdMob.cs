@@ -72,20 +72,4 @@ public class AdmobAdAgent
 			OnDismissScreenInterstitial();
 		}
 	}
-
-	internal static void RaiseLeaveApplicationInterstitial()
-	{
-		if (OnLeaveApplicationInterstitial != null)
-		{
-			OnLeaveApplicationInterstitial();
-		}
-	}
-
-	// drops every handler, for the tests
-	public static void Reset()
-	{
-		OnReceiveAdInterstitial = null;
-		OnDismissScreenInterstitial = null;
-		OnLeaveApplicationInterstitial = null;
-	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the AlleVik Google Universal Analytics plug-in: it sends nothing; it keeps and prints the screens and events.
+// Stand-in for the AlleVik Google Universal Analytics plug-in: it sends nothing; it prints the screens and keeps and prints the events.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,22 +6,14 @@ public static class Analytics
 {
 	public static AlleVik.GoogleUniversalAnalytics gua = new AlleVik.GoogleUniversalAnalytics();
 
-	// what the game has sent, for the tests
-	public static string LastScreen;
-	public static List<string> Screens = new List<string>();
-
 	public static void changeScreen(string screenName)
 	{
-		LastScreen = screenName;
-		Screens.Add(screenName);
 		Debug.Log("Analytics: screen " + screenName);
 	}
 
-	// forgets what has been sent
+	// forgets the events sent
 	public static void Reset()
 	{
-		LastScreen = null;
-		Screens.Clear();
 		gua.Events.Clear();
 	}
 }

@@ -23,8 +23,7 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		internal float clipLength;
-		public float length { get { return clipLength; } }
+		internal float length;
 	}
 
 	/// <summary>A fixed-width font: every glyph is 1 wide.</summary>

@@ -58,8 +58,6 @@ namespace UnityEngine
 			copy.PlaceInScene();
 			return copy;
 		}
-
-		public override string ToString() { return name; }
 	}
 
 	public class GameObject : Object
@@ -70,22 +68,16 @@ namespace UnityEngine
 		bool dying;
 		internal bool inScene;
 
-		public GameObject() : this("New Game Object") { }
-
-		public GameObject(string name) : this(name, true) { }
-
-		internal GameObject(string name, bool inScene)
+		/// <summary>Outside the scene until placed in it.</summary>
+		internal GameObject(string name)
 		{
 			this.name = name;
 			trans = new Transform();
 			trans.go = this;
 			components.Add(trans);
-			this.inScene = inScene;
-			if (inScene) Player.roots.Add(this);
 		}
 
 		public Transform transform { get { return trans; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
@@ -108,7 +100,7 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(Type type)
+		internal Component AddComponent(Type type)
 		{
 			Component c = Attach(type);
 			if (inScene && activeInHierarchy && c is MonoBehaviour) ((MonoBehaviour)c).CallAwake();
@@ -128,7 +120,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			foreach (Component c in components)
 			{
@@ -253,7 +245,7 @@ namespace UnityEngine
 
 		GameObject CloneObjects(Dictionary<Object, Object> map, Transform parent)
 		{
-			GameObject copy = new GameObject(name, false);
+			GameObject copy = new GameObject(name);
 			copy.active = active;
 			map[this] = copy;
 			map[trans] = copy.trans;

@@ -66,7 +66,7 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f && !quitRequested; t += frame) Step(frame);
 		}
 
-		public static void Step(float dt)
+		static void Step(float dt)
 		{
 			Time.unscaledTime += dt;
 			Time.deltaTime = dt * Time.timeScale;

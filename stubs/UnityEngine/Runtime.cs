@@ -53,7 +53,7 @@ namespace UnityEngine
 		static Dictionary<string, List<string>> files;
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+		internal static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		static string Find(string path, params string[] extensions)
 		{
@@ -111,7 +111,7 @@ namespace UnityEngine
 				if (f == null) return null;
 				byte[] wav = File.ReadAllBytes(f);
 				int byteRate = BitConverter.ToInt32(wav, 28);
-				return new AudioClip { name = name, clipLength = (wav.Length - 44) / (float)byteRate };
+				return new AudioClip { name = name, length = (wav.Length - 44) / (float)byteRate };
 			}
 			if (type == typeof(GameObject))
 			{
@@ -156,13 +156,12 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values().ContainsKey(key); }
 		public static void SetInt(string key, int value) { Values()[key] = value.ToString(CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { Values()[key] = value; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 
-		public static int GetInt(string key, int defaultValue)
+		public static int GetInt(string key)
 		{
 			string v;
 			int result;
-			return Values().TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+			return Values().TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : 0;
 		}
 
 		public static string GetString(string key, string defaultValue)
@@ -215,7 +214,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 	}
