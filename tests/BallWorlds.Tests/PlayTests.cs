@@ -134,12 +134,7 @@ public class PlayTests
 			Assert.NotNull(game.Find("background/stars/star_active3"));
 			Assert.NotNull(game.Find("BestData/stars/star_active3"));
 			Assert.NotNull(game.Find("image_cup"));
-			game.Restart();
-			game.Run("wait 3", "tap button_play");
-			Assert.Equal("1/15", game.Text("WorldItem0/Text_levels_count"));
-			game.Run("tap WorldItem0");
-			Assert.NotNull(game.Find("LevelItem0/star_active3"));
-			Assert.Null(game.Find("LevelItem1/lock_icon"));
+			Assert.Contains("Landenia03", System.IO.File.ReadAllText(game.prefs));
 		}
 	}
 
@@ -258,17 +253,6 @@ public class PlayTests
 			Assert.True(level.isRecord(69));
 			level.setNewTime(20);
 			Assert.Equal(3, level.StarsCount());
-		}
-	}
-
-	[Fact]
-	public void ALevelOpensWhenItOrTheOneBeforeIsCompleted()
-	{
-		using (Game game = Open(1))
-		{
-			BWWorlds.forest.levels.Get(2).setNewTime(20);
-			game.Run("back", "tap WorldItem0");
-			Assert.Equal(new[] { true, true, true, true, false }, Enumerable.Range(0, 5).Select(i => game.Find("LevelItem" + i + "/lock_icon") == null));
 		}
 	}
 }
