@@ -199,9 +199,40 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A line through its points in local coordinates: a body's circle does not cross it.</summary>
+	public class EdgeCollider2D : Collider2D
+	{
+		public Vector2[] points = new Vector2[0];
+
+		/// <summary>Puts the circle of a body that moved from there back to touch the line, and takes from the body
+		/// the part of its velocity that goes into the line (no bounce).</summary>
+		internal void Hold(Rigidbody2D body, CircleCollider2D circle, Vector2 before)
+		{
+			Vector3 s = transform.lossyScale, p = transform.position, bs = body.transform.lossyScale;
+			float r = circle.radius * Math.Abs(bs.x);
+			Vector2 offset = new Vector2(circle.center.x * bs.x, circle.center.y * bs.y);
+			for (int i = 1; i < points.Length; i++)
+			{
+				Vector2 a = new Vector2(p.x + points[i - 1].x * s.x, p.y + points[i - 1].y * s.y);
+				Vector2 d = new Vector2(p.x + points[i].x * s.x, p.y + points[i].y * s.y) - a;
+				float length = d.magnitude;
+				if (length == 0) continue;
+				Vector2 n = new Vector2(-d.y / length, d.x / length);
+				Vector2 from = before + offset - a, c = (Vector2)body.transform.position + offset - a;
+				if (from.x * n.x + from.y * n.y < 0) n = n * -1;
+				float distance = c.x * n.x + c.y * n.y, along = (c.x * d.x + c.y * d.y) / length;
+				if (distance >= r || along < 0 || along > length) continue;
+				body.transform.position = body.transform.position + (Vector3)(n * (r - distance));
+				float into = body.velocity.x * n.x + body.velocity.y * n.y;
+				if (into < 0) body.velocity = body.velocity - n * into;
+			}
+		}
+	}
+
 	public class Collision2D { }
 
-	/// <summary>No physics engine: each fixed step moves a simulated, non-kinematic body by its velocity.</summary>
+	/// <summary>No physics engine: each fixed step moves a simulated, non-kinematic body by its velocity; a circle
+	/// stops at edge colliders.</summary>
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;

@@ -1,6 +1,6 @@
 // Stand-in of the Unity player: it loads a layout as the scene, runs the frames (plug-ins' callbacks, Start, FixedUpdate and the
-// plain physics step, mouse messages, Update, LateUpdate, the end-of-frame destruction) and takes the pointer
-// and the back key from the host.
+// plain physics step where circles stop at edge colliders, mouse messages, Update, LateUpdate, the end-of-frame
+// destruction) and takes the pointer and the back key from the host.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -110,10 +110,16 @@ namespace UnityEngine
 				fixedTime -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
 				foreach (MonoBehaviour b in Behaviours()) Send(b, "FixedUpdate");
+				List<EdgeCollider2D> edges = new List<EdgeCollider2D>();
+				foreach (GameObject go in SceneObjects(false)) edges.AddRange(Array.FindAll(go.GetComponents<EdgeCollider2D>(), e => e.enabled));
 				foreach (GameObject go in SceneObjects(false))
 				{
 					Rigidbody2D body = go.rigidbody2D;
-					if (body != null && body.simulated && !body.isKinematic) go.transform.position = go.transform.position + (Vector3)(body.velocity * Time.fixedDeltaTime);
+					if (body == null || !body.simulated || body.isKinematic) continue;
+					Vector2 before = go.transform.position;
+					go.transform.position = go.transform.position + (Vector3)(body.velocity * Time.fixedDeltaTime);
+					CircleCollider2D circle = go.GetComponent<CircleCollider2D>();
+					if (circle != null) foreach (EdgeCollider2D edge in edges) edge.Hold(body, circle, before);
 				}
 			}
 			Time.deltaTime = frameDelta;

@@ -132,7 +132,7 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void RetryButtonIsCentredOrAtTheRight()
+	public void RetryButtonKeepsToItsAnchor()
 	{
 		using (Game game = new Game())
 		{
@@ -142,12 +142,6 @@ public class ComponentTests
 			retry.SetPosition(2, -2.2f);
 			game.Run("wait 0.1");
 			Assert.Equal(0f, retry.transform.position.x, 3);
-			CGObjectAnchor anchor = retry.GetComponent<CGObjectAnchor>();
-			anchor.horizontalAlign = CGObjectAnchor.HorizontalAlign.Right;
-			anchor.offsetX = 3f;
-			game.Run("wait 0.1");
-			// background right 4.5, less 3% of the screen's height, less half the button
-			Assert.Equal(3.7f, retry.transform.position.x, 3);
 			Assert.Equal(-2.2f, retry.transform.position.y, 3);
 		}
 	}

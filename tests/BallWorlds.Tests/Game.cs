@@ -53,8 +53,21 @@ public class Game : IDisposable
 			if (item.name != "BWBallStandart" || ball == null || !ball.activeInHierarchy) continue;
 			GameObject target = targets.Find(t => t.Sprite() == ball.Sprite());
 			targets.Remove(target);
-			Vector3 from = ball.transform.position, to = target.transform.localPosition;
-			Run(Command("press", from), Command("move", to), "wait 0.5", "release");
+			Drag(ball, target.transform.localPosition);
+		}
+	}
+
+	/// <summary>Drags the ball to the point as a player does: where balls rest together a press takes the topmost,
+	/// and a flying one may be missed, so the player lets the one taken go there and presses again.</summary>
+	public void Drag(GameObject ball, Vector3 to)
+	{
+		for (int tries = 0; tries < 8; tries++)
+		{
+			Run(Command("press", ball.transform.position), Command("move", to));
+			bool held = ball.GetComponent<CGMouseJoint2D>() != null;
+			for (int i = 0; held && i < 20 && ((Vector2)(ball.transform.position - to)).magnitude > 0.01f; i++) Run("wait 0.1");
+			Run("wait 0.3", "release");
+			if (held) return;
 		}
 	}
 

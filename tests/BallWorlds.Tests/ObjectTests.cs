@@ -30,14 +30,6 @@ public class ObjectTests
 		return game.Children("gameBoxScene").Any(t => t.name == name);
 	}
 
-	// Drags a ball there as a player does, aiming where a flying ball will be when the press comes.
-	static void Drag(Game game, GameObject ball, float x, float y)
-	{
-		Vector3 p = ball.transform.position + (Vector3)ball.rigidbody2D.velocity * 0.03f;
-		game.Run(string.Format(CultureInfo.InvariantCulture, "press {0} {1}", p.x, p.y),
-			string.Format(CultureInfo.InvariantCulture, "move {0} {1}", x, y), "wait 1", "release");
-	}
-
 	[Fact]
 	public void TimersCountDownTurningRedThenBlowUp()
 	{
@@ -83,7 +75,7 @@ public class ObjectTests
 	}
 
 	[Fact]
-	public void BallsStarterHidesTheBallsAndShootsThemOutOneByOneThenGoes()
+	public void BallsStarterHidesTheBallsShootsThemOutOneByOneThenGoesAndTheWallsHoldThem()
 	{
 		using (Game game = Open(0, 1))
 		{
@@ -107,6 +99,16 @@ public class ObjectTests
 			}
 			Assert.All(shot, Assert.True);
 			Assert.False(Has(game, "BWBallsStarter"));
+			game.Run("wait 1");
+			// each at a side of the box, 4.6 less the radius 0.46, with nothing left of its velocity into the wall
+			foreach (GameObject ball in balls.Select(b => b.GetObj("obj")))
+			{
+				Vector3 p = ball.transform.position;
+				Vector2 v = ball.rigidbody2D.velocity;
+				Assert.InRange(p.x, -4.15f, 4.15f);
+				Assert.InRange(p.y, -4.15f, 4.15f);
+				Assert.True(System.Math.Abs(p.x) > 4.13f && v.x == 0 || System.Math.Abs(p.y) > 4.13f && v.y == 0);
+			}
 			Assert.Empty(Player.errors);
 		}
 	}
@@ -135,8 +137,8 @@ public class ObjectTests
 			game.Run("wait 2");
 			Vector3 planet = Obj(game, "BWGravityPlanet").transform.position;
 			GameObject inside = Obj(game, "BWBallStandart", 0), outside = Obj(game, "BWBallStandart", 1);
-			Drag(game, outside, planet.x + 2f, planet.y);
-			Drag(game, inside, planet.x + 1.1f, planet.y);
+			game.Drag(outside, new Vector3(planet.x + 2f, planet.y));
+			game.Drag(inside, new Vector3(planet.x + 1.1f, planet.y));
 			game.Run("wait 0.5");
 			Assert.True(inside.rigidbody2D.velocity.x < 0, "pulled");
 			Assert.True(inside.transform.position.x < planet.x + 1f, "pulled");
@@ -156,9 +158,9 @@ public class ObjectTests
 				game.Run("wait 2");
 				string ball = c[0] == 1 ? "BWBallBomb" : "BWBallBombTimer", box = c[0] == 1 ? "BWBoxBombTimer" : "BWBoxBomb";
 				GameObject near = Obj(game, "BWBallStandart", 0), far = Obj(game, "BWBallStandart", 1);
-				Drag(game, Obj(game, ball), -2.76f, 1.2f);
-				Drag(game, near, -1.5f, 2f);
-				Drag(game, far, -0.26f, 2f);
+				game.Drag(Obj(game, ball), new Vector3(-2.76f, 1.2f));
+				game.Drag(near, new Vector3(-1.5f, 2f));
+				game.Drag(far, new Vector3(-0.26f, 2f));
 				game.Run("wait " + (c[2] - Time.time + 3.2f).ToString(CultureInfo.InvariantCulture));
 				string first = c[0] == 1 ? box : ball, second = c[0] == 1 ? ball : box;
 				Assert.Null(game.Find(first));
@@ -181,7 +183,7 @@ public class ObjectTests
 			using (Game game = Open((int)c[0], (int)c[1]))
 			{
 				game.Run("wait 2");
-				Drag(game, Obj(game, "BWBallBombTimer"), 2.76f, 1.2f);
+				game.Drag(Obj(game, "BWBallBombTimer"), new Vector3(2.76f, 1.2f));
 				game.Run("wait 30");
 				Assert.Null(game.Find("BWBallBombTimer"));
 				Assert.Equal(c[3], game.Find((string)c[2]) != null);

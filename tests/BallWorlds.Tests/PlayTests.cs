@@ -29,17 +29,6 @@ public class PlayTests
 		return game.Children("gameBoxScene").Where(t => t.name == "BWBallStandart").Select(t => t.gameObject.GetObj("obj")).ToList();
 	}
 
-	/// <summary>Presses on a ball at rest, beside a flying one where it will be in the next frame, and holds it on the point until it is there.</summary>
-	static void Drag(Game game, GameObject ball, Vector3 to)
-	{
-		Vector2 v = ball.rigidbody2D.velocity;
-		Vector3 side = v.magnitude > 0 ? new Vector3(-v.y, v.x) * (0.6f / v.magnitude) : Vector3.zero;
-		Vector3 p = ball.transform.position + (Vector3)(v * 0.03f) + side;
-		game.Run(At("press", p), At("move", to));
-		for (int i = 0; i < 20 && ((Vector2)(ball.transform.position - to)).magnitude > 0.01f; i++) game.Run("wait 0.1");
-		game.Run("wait 0.3", "release");
-	}
-
 	static string At(string command, Vector3 p)
 	{
 		return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", command, p.x, p.y);
@@ -58,9 +47,9 @@ public class PlayTests
 			targets.Remove(target);
 			Vector3 to = target.transform.localPosition;
 			if (i == 0) first = to + shift;
-			Drag(game, balls[i], i == 0 ? to + shift * 3 : to);
+			game.Drag(balls[i], i == 0 ? to + shift * 3 : to);
 		}
-		Drag(game, balls[0], first);
+		game.Drag(balls[0], first);
 	}
 
 	[Fact]
@@ -96,8 +85,8 @@ public class PlayTests
 			List<GameObject> balls = Balls(game);
 			Assert.All(balls, b => Assert.False(b.activeInHierarchy));
 			game.Run("wait 1.5");
-			Assert.All(balls, b => Assert.True(b.activeInHierarchy && ((Vector2)b.transform.position).magnitude > 5));
-			Drag(game, balls[0], new Vector3(3, -3));
+			Assert.All(balls, b => Assert.True(b.activeInHierarchy));
+			game.Drag(balls[0], new Vector3(3, -3));
 			Assert.True(((Vector2)(balls[0].transform.position - new Vector3(3, -3))).magnitude < 0.05f);
 			Place(game, 1);
 			game.Run("wait 1");
@@ -165,6 +154,32 @@ public class PlayTests
 			Assert.NotNull(game.Find("LevelItem2/level_number"));
 			Assert.Equal(0, AdmobAd.Instance().InterstitialsShown);
 			Assert.Empty(Player.errors);
+		}
+	}
+
+	[Fact]
+	public void ALevelFinishedPastItsOneStarTimeStaysUncompleted()
+	{
+		Analytics.Reset();
+		using (Game game = Open(0, "tap LevelItem0"))
+		{
+			ClosePopUps(game);
+			game.Run("wait 95");
+			Place(game, 0);
+			game.Run("wait 5");
+			Assert.Null(game.Find("background/stars/star_active1"));
+			Assert.Null(game.Find("button_next"));
+			// background right 4.5, less 3% of the screen's height, less half the button
+			Assert.Equal(3.7f, game.Find("finishScene/background/button_retry").transform.position.x, 3);
+			Assert.DoesNotContain(Analytics.gua.Events, e => e.Category == "Levels completed");
+			game.Run("tap button_menu");
+			Assert.NotNull(game.Find("LevelItem1/lock_icon"));
+			game.Run("tap LevelItem0");
+			ClosePopUps(game);
+			Place(game, 0);
+			game.Run("wait 5");
+			Assert.NotNull(game.Find("button_next"));
+			Assert.Contains(Analytics.gua.Events, e => e.Category == "Levels completed");
 		}
 	}
 

@@ -145,7 +145,7 @@ public class BWLevel : CGCustomLevel
         {
             time = ATime;
         }
-        completed = true;
+        completed = completed || StarsCount(ATime) > 0;
     }
 
     // уровни старой версии игры, которые не пройдены, открываются
