@@ -79,7 +79,8 @@ public class Game : IDisposable
 		return result;
 	}
 
-	static string Command(string name, Vector3 p)
+	/// <summary>A command of the pointer at a point of the world, as typed to the host.</summary>
+	public static string Command(string name, Vector3 p)
 	{
 		return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", name, p.x, p.y);
 	}

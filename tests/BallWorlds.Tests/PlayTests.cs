@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -27,11 +26,6 @@ public class PlayTests
 	static List<GameObject> Balls(Game game)
 	{
 		return game.Children("gameBoxScene").Where(t => t.name == "BWBallStandart").Select(t => t.gameObject.GetObj("obj")).ToList();
-	}
-
-	static string At(string command, Vector3 p)
-	{
-		return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", command, p.x, p.y);
 	}
 
 	/// <summary>Drags the balls to the preview's pattern, the first one last, shifted by so many cells; it waits
@@ -92,7 +86,7 @@ public class PlayTests
 			game.Run("wait 1");
 			Assert.All(balls, b => Assert.False(b.rigidbody2D.isKinematic));
 			Vector3 off = balls[0].transform.position;
-			game.Run(At("press", off + new Vector3(0.6f, 0)), At("move", off - new Vector3(0.92f, 0)), "wait 0.3");
+			game.Run(Game.Command("press", off + new Vector3(0.6f, 0)), Game.Command("move", off - new Vector3(0.92f, 0)), "wait 0.3");
 			Assert.All(balls, b => Assert.True(b.rigidbody2D.isKinematic && b.GetComponent<BWRotateObject360>() != null));
 			Assert.DoesNotContain(game.Children("gameBoxScene"), t => t.name == "BWBoxStandart" && t.gameObject.activeSelf);
 			Assert.Equal(2, game.Children("gameBoxScene").Count(t => t.name == "destroy"));
