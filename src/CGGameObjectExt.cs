@@ -393,7 +393,7 @@ internal static class CGGameObjectExt
 		GameObject lResult = UnityEngine.Object.Instantiate(pObj) as GameObject;
 
 		lResult.name = pObj.name;
-		lResult.SetOwner(pObj.transform.parent.gameObject);
+		lResult.SetOwner(pObj.transform.parent != null ? pObj.transform.parent.gameObject : null);
 		lResult.transform.position = pObj.transform.position;
 
 		return lResult;

@@ -62,6 +62,11 @@ public class HelperTests
 			Assert.Equal(0.2f, title.GetTextColor().a, 4);
 			play.SetSpriteColor256(255, 0, 0);
 			Assert.Equal(new Color(1, 0, 0, 1), play.GetSpriteColor());
+			GameObject loose = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Prefab_Null"));
+			loose.transform.position = new Vector3(1, 2, 0);
+			GameObject copy = loose.Clone();
+			Assert.Null(copy.transform.parent);
+			Assert.Equal(new[] { loose.name, "1", "2" }, new[] { copy.name, copy.transform.position.x.ToString(), copy.transform.position.y.ToString() });
 		}
 	}
 
