@@ -66,7 +66,8 @@ public class HelperTests
 			loose.transform.position = new Vector3(1, 2, 0);
 			GameObject copy = loose.Clone();
 			Assert.Null(copy.transform.parent);
-			Assert.Equal(new[] { loose.name, "1", "2" }, new[] { copy.name, copy.transform.position.x.ToString(), copy.transform.position.y.ToString() });
+			Assert.Equal(loose.name, copy.name);
+			Assert.Equal(new Vector3(1, 2, 0), copy.transform.position);
 		}
 	}
 
