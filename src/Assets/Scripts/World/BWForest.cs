@@ -56,13 +56,13 @@ public class BWForest : BWCustomWorld
         objects.addStandartBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Box4));
         objects.addStandartBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Box5));
 
-        int a = objects.boxes_stand.Count;
+        int typeOffset = objects.boxes_stand.Count;
 
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle1), a);
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle2), a);
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle3), a);
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle4), a);
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle5), a);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle1), typeOffset);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle2), typeOffset);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle3), typeOffset);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle4), typeOffset);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Forest_Boxes_Triangle5), typeOffset);
     }
 
     public override void setEffects()

@@ -56,13 +56,13 @@ public class BWWater : BWCustomWorld
         objects.addStandartBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Box4), false);
         objects.addStandartBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Box5), false);
 
-        int a = objects.boxes_stand.Count;
+        int typeOffset = objects.boxes_stand.Count;
 
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle1), a, false);
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle2), a, false);
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle3), a, false);
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle4), a, false);
-        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle5), a, false);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle1), typeOffset, false);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle2), typeOffset, false);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle3), typeOffset, false);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle4), typeOffset, false);
+        objects.addTriangleBox(AllTextures.get(R_Png.Worlds_Water_Boxes_Triangle5), typeOffset, false);
     }
 
     public override void setEffects()

@@ -47,25 +47,25 @@ public static class BWWorlds
 
     public static string saveScores()
     {
-        JSONNode jSONNode = new JSONClass();
+        JSONNode root = new JSONClass();
 
         for (int i = 0; i < worlds.Count; i++)
         {
-            saveWorld(worlds[i], jSONNode);
+            saveWorld(worlds[i], root);
         }
 
-        return CGJSONHelper.DataString(jSONNode);
+        return CGJSONHelper.DataString(root);
     }
 
     private static void saveWorld(BWCustomWorld pWorld, JSONNode root)
     {
-        JSONNode jSONNode = new JSONClass();
+        JSONNode worldNode = new JSONClass();
 
-        pWorld.saveScores(jSONNode);
+        pWorld.saveScores(worldNode);
 
-        if (jSONNode.Count > 0)
+        if (worldNode.Count > 0)
         {
-            root.Add(pWorld.saveName, jSONNode);
+            root.Add(pWorld.saveName, worldNode);
         }
     }
 
@@ -81,11 +81,11 @@ public static class BWWorlds
 
     private static void loadWorld(BWCustomWorld pWorld, JSONNode root, bool AUpdateOld)
     {
-        JSONNode jSONNode = CGJSONHelper.getJSONNode(root, pWorld.saveName);
+        JSONNode worldNode = CGJSONHelper.getJSONNode(root, pWorld.saveName);
 
-        if (jSONNode != null)
+        if (worldNode != null)
         {
-            pWorld.loadScores(jSONNode, AUpdateOld);
+            pWorld.loadScores(worldNode, AUpdateOld);
         }
     }
 }

@@ -8,14 +8,14 @@ public class WorldsList : List<BWCustomWorld>
 
     public int GetStarsCount()
     {
-        int num = 0;
+        int starsCount = 0;
 
-        foreach (BWCustomWorld bWCustomWorld in this)
+        foreach (BWCustomWorld world in this)
         {
-            num += bWCustomWorld.levels.getSummaryStars();
+            starsCount += world.levels.getSummaryStars();
         }
 
-        return num;
+        return starsCount;
     }
 
     public void UpdateGoogleGames()
@@ -25,11 +25,11 @@ public class WorldsList : List<BWCustomWorld>
             return;
         }
 
-        foreach (BWCustomWorld bWCustomWorld in this)
+        foreach (BWCustomWorld world in this)
         {
-            if (bWCustomWorld.levels.isAllCompleted())
+            if (world.levels.isAllCompleted())
             {
-                GoogleGPGS.Instance().UnlockAchievement(bWCustomWorld.achievementID_Google);
+                GoogleGPGS.Instance().UnlockAchievement(world.achievementID_Google);
             }
         }
 

@@ -64,9 +64,9 @@ public class BWBombAlgorithms
 
 
 
-        for (int i2 = 0; i2 < pObj.game.model.boxes.Count; i2++)
+        for (int i = 0; i < pObj.game.model.boxes.Count; i++)
         {
-            BWCustomBox itemBox = (BWCustomBox)pObj.game.model.boxes[i2];
+            BWCustomBox itemBox = (BWCustomBox)pObj.game.model.boxes[i];
 
             if (!itemBox.getIsDamage())
             {
