@@ -97,7 +97,7 @@ public class BWActivity : CGMonoBehaviour
     {
         base.onFixedUpdate();
 
-        if (gameScene.gameObject.isVisible()) gameScene.onFixesUpdate(UnityEngine.Time.deltaTime);
+        if (gameScene.gameObject.isVisible()) gameScene.onFixedUpdate(UnityEngine.Time.deltaTime);
         if (splashScene != null) splashScene.onFixedUpdate();
     }
 

@@ -8,7 +8,7 @@ using UnityEngine;
 [AddComponentMenu("SolvaliaGames/Audio/AudioPlayList")]
 public class CGAudioPlayList : MonoBehaviour 
 {
-	#region Synglitone
+	#region Singleton
 	static CGAudioPlayList FInstance;
 
 	public void Awake()

@@ -131,7 +131,7 @@ public class BWFinishScene : CGCustomScene
 		}
 	}
 
-	public void updateInteface(BWLevel ALevel, float time)
+	public void updateInterface(BWLevel ALevel, float time)
 	{
 		this.lastLevel = (ALevel.Number() == ALevel.Levels.Count - 1);
 		this.FLevel = ALevel;

@@ -131,7 +131,7 @@ public class BWGameBoxScene : CGCustomScene
 		model.removeFromSceneDestroyed();
 	}
 
-	public void onFixesUpdate(float pSecondsElapsed)
+	public void onFixedUpdate(float pSecondsElapsed)
 	{}
 
 	public void loadLevel(BWLevel ALevel)

@@ -143,9 +143,9 @@ public class BWGameScene : CGCustomScene
 		}
 	}
 
-	public void onFixesUpdate(float pSecondsElapsed)
+	public void onFixedUpdate(float pSecondsElapsed)
 	{
-		this.gameBoxScene.onFixesUpdate(pSecondsElapsed);
+		this.gameBoxScene.onFixedUpdate(pSecondsElapsed);
 	}
 
 	public void ResetScene()
@@ -229,7 +229,7 @@ public class BWGameScene : CGCustomScene
 		sound_level_end.Stop();
 		sound_level_end.Play();
 		BWLevel level = world.levels.Get(levelNumber);
-		this.finishScene.updateInteface(level, this.timeLevel);
+		this.finishScene.updateInterface(level, this.timeLevel);
 		this.finishScene.Show();
 		BWScores.save();
 		Analytics.changeScreen(BWAnalyticsConsts.sceneFinishScene);

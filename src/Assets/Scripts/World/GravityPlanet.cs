@@ -5,7 +5,7 @@ public class BWGravityPlanet : BWCustomObj
 {
 	private Sprite spriteAtmosphere;
 	private GameObject objAtmosphere;
-	private float atmoshpereSize = 3f;
+	private float atmosphereSize = 3f;
 	private float planetSize = 1;
 
 	public BWGravityPlanet(Sprite ASprite) : base(ASprite)
@@ -22,7 +22,7 @@ public class BWGravityPlanet : BWCustomObj
 		objAtmosphere = PrefabObj.GetObj("atmosphere");
 		objAtmosphere.SetScale(objMain.GetScale());
 		objMain.SetScale(objMain.GetScale() * planetSize);
-		objAtmosphere.SetScale(objAtmosphere.GetScale() * atmoshpereSize);
+		objAtmosphere.SetScale(objAtmosphere.GetScale() * atmosphereSize);
 	}
 
 	public override void onUpdate(float pSecondsElapsed)
@@ -67,14 +67,14 @@ public class BWGravityPlanet : BWCustomObj
 	public override void SaveTo(JSONNode ANode)
 	{
 		base.SaveTo(ANode);
-		ANode.writeFloat("atmoshpereSize", atmoshpereSize);
+		ANode.writeFloat("atmoshpereSize", atmosphereSize);
 		ANode.writeFloat("planetSize", planetSize);
 	}
 
 	public override void LoadFrom(JSONNode ANode)
 	{
 		base.LoadFrom(ANode);
-		atmoshpereSize = ANode.readFloat("atmoshpereSize", 2);
+		atmosphereSize = ANode.readFloat("atmoshpereSize", 2);
 		planetSize = ANode.readFloat("planetSize", 1);
 	}
 }

@@ -20,7 +20,7 @@ public class BWCustomBox : BWCustomObj
         this.spriteShadow = ASpriteShadow;
     }
 
-    public Sprite geSpriteShadow()
+    public Sprite getSpriteShadow()
     {
         return this.spriteShadow;
     }
