@@ -4,7 +4,6 @@ public class AllMusics
 {
     public static AudioClip get(string pPath)
     {
-        AudioClip music = AllSounds.get(pPath);
-        return music;
+        return AllSounds.get(pPath);
     }
 }

@@ -29,7 +29,7 @@ public class BWActivity : CGMonoBehaviour
         //display the splash screen while showing the ads
         splashScene = new CGSplashScene(layerScene.GetObj("splashScene"));
         splashScene.Visible = true;
-        ((CGSplashScene)splashScene).BackHandler =
+        splashScene.BackHandler =
             new ICGSceneOnBack(delegate(CGCustomScene _scene)
             { //when splash screen was shown, finish it
                 splashScene.gameObject.Destroy();

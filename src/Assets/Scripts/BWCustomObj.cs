@@ -252,8 +252,7 @@ public class BWCustomObj
 
     public Vector2 getGridPoint(float x, float y)
     {
-        Vector2 result;
-        result = new Vector2();
+        Vector2 result = new Vector2();
 
         float hCellSize = BWGameBoxScene.cellSize / 2;
         int cell = (int)((x - game.boundsBox.left) / hCellSize);
@@ -266,12 +265,9 @@ public class BWCustomObj
 
     public virtual void SaveTo(JSONNode ANode)
     {
-        float x = centerX();
-        float y = centerY();
-
         CGJSONHelper.writeInt(ANode, "type", Type);
-        CGJSONHelper.writeFloat(ANode, "x", x);
-        CGJSONHelper.writeFloat(ANode, "y", y);
+        CGJSONHelper.writeFloat(ANode, "x", centerX());
+        CGJSONHelper.writeFloat(ANode, "y", centerY());
     }
     
     public virtual void LoadFrom(JSONNode ANode)

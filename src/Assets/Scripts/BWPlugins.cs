@@ -13,7 +13,7 @@ public class BWPlugins
 
     private static void registerAdMob()
     {
-        AdmobAd ad = AdmobAd.Instance();
+        AdmobAd.Instance();
         AdmobAdAgent.OnReceiveAdInterstitial += OnReceiveAdInterstitial;
         AdmobAdAgent.OnDismissScreenInterstitial += OnDismissScreenInterstitial;
         AdmobAdAgent.OnLeaveApplicationInterstitial += OnLeaveApplicationInterstitial;
@@ -43,7 +43,7 @@ public class BWPlugins
 
     private static void registerGPGS()
     {
-        GoogleGPGS mGGP = GoogleGPGS.Instance();
+        GoogleGPGS.Instance();
         GoogleGPGSAgent.OnUserLoggedIn += OnUserLoggedIn;
     }
 

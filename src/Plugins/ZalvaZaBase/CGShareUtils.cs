@@ -65,14 +65,12 @@ public class CGShareUtils : MonoBehaviour
 
 	private static string getAppURL()
 	{
-		string url = prefixGooglePlay + Instance().GooglePlayPackage;
-		return url;
+		return prefixGooglePlay + Instance().GooglePlayPackage;
 	}
 
 	public static void OpenAppPage(String AppNumberOrPackage)
 	{
-		String url = prefixGooglePlay + AppNumberOrPackage;
-		openUrl(url);
+		openUrl(prefixGooglePlay + AppNumberOrPackage);
 	}
 
 	public static void openApplicationPage()

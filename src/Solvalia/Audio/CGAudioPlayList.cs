@@ -76,8 +76,7 @@ public class CGAudioPlayList : MonoBehaviour
 	// добавить звук
 	private AudioSource AddSound(AudioClip AClip)
 	{
-		AudioSource item = AddItem(AClip);
-		return item;
+		return AddItem(AClip);
 	}
 	// добавить музыку
 	private AudioSource AddMusic(AudioClip AClip)
@@ -103,14 +102,12 @@ public class CGAudioPlayList : MonoBehaviour
 	// добавить звук по пути
 	public static AudioSource AddSound(string APath)
 	{
-		AudioSource item = Instance().AddSound(AllSounds.get(APath));
-		return item;
+		return Instance().AddSound(AllSounds.get(APath));
 	}
 	// добавить музыку по пути
 	public static AudioSource AddMusic(string APath)
 	{
-		AudioSource item = Instance().AddMusic(AllSounds.get(APath));
-		return item;
+		return Instance().AddMusic(AllSounds.get(APath));
 	}
 
 	public static void RemoveItem(AudioSource AItem)

@@ -38,7 +38,7 @@ public class CGDragObject : CGMonoBehaviour
         }
 		if(this.rigidbody2D != null && mouseJoint == null)
 		{
-			mouseJoint = (CGMouseJoint2D)gameObject.AddComponent<CGMouseJoint2D>();
+			mouseJoint = gameObject.AddComponent<CGMouseJoint2D>();
 		}
 
 		OnMouseDrag();		

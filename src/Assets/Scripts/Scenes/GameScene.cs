@@ -281,7 +281,7 @@ public class BWGameScene : CGCustomScene
 		this.gameBoxScene.loadLevel(pLevel);
 		sound_level_start.Stop();
 		sound_level_start.Play();
-		if((object)BWWorlds.worlds[0] == (object)this.world && levelNumber == 0) 
+		if(BWWorlds.worlds[0] == this.world && levelNumber == 0) 
 		{
 			howToPlayScene.Show();
 			Analytics.changeScreen(BWAnalyticsConsts.sceneHowToPlayScene);

@@ -60,7 +60,7 @@ public class BWGravityPlanet : BWCustomObj
 	public override void Assign(BWCustomObj src)
 	{
 		base.Assign(src);
-		BWGravityPlanet obj = (BWGravityPlanet)(src);
+		BWGravityPlanet obj = (BWGravityPlanet)src;
 		this.spriteAtmosphere = obj.spriteAtmosphere;
 	}
 

@@ -39,9 +39,7 @@ public class BWBombAlgorithms
 
                 if (itemBall.getIsDamage())
                 {
-                    bool isDestroying = itemBall.getIsDestroying();
-
-                    if (!isDestroying)
+                    if (!itemBall.getIsDestroying())
                     {
                         if (itemBall.Type == BWBallBomb.typeBallBomb || itemBall.Type == BWBallBombTimer.typeBallBombTimer)
                         {
@@ -83,9 +81,7 @@ public class BWBombAlgorithms
 
             if (distance < radius)
             {
-                bool isDestroying = itemBox.getIsDestroying();
-
-                if (!isDestroying)
+                if (!itemBox.getIsDestroying())
                 {
                     if (itemBox.Type == BWBoxBomb.type || itemBox.Type == BWBoxBombTimer.typeObj)
                     {

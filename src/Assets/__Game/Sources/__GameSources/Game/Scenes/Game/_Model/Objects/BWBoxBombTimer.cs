@@ -60,7 +60,7 @@ public class BWBoxBombTimer : BWBoxBomb
 
             textTimer.SetText(r.ToString());
 
-            float e = (float)Math.Min(1f, (time - secondsElapsed) / 5f);
+            float e = Math.Min(1f, (time - secondsElapsed) / 5f);
 
             textTimerMesh.color = new Color(1, e, e);
         }
