@@ -194,7 +194,7 @@ public class ComponentTests
 			model.SaveToNode(saved, scene.gameBoxScene.boundsBox);
 			level.loadResource();
 			level.loadResource();
-			level.uploadResource();
+			level.unloadResource();
 			Assert.True(level.loaded());
 			JSONNode file = level.levelData;
 			Assert.Equal(2, saved.Count); // the lists that hold objects
@@ -207,7 +207,7 @@ public class ComponentTests
 					Assert.Equal(file[list][i]["y"].AsFloat, saved[list][i].readFloat("y"), 2);
 				}
 			}
-			level.uploadResource();
+			level.unloadResource();
 			Assert.False(level.loaded());
 			Assert.Null(level.levelData);
 		}

@@ -44,7 +44,7 @@ public class StartTests
 					Assert.Equal(inFile, model.initializers.Count + model.modifiers.Count + model.statics.Count + model.boxes.Count + model.balls.Count);
 					Assert.True(model.balls.FindAll(b => !((BWCustomBall)b).notCheckInPuzzle).Count >= 3, level.path);
 					Assert.True(level.time1Star > level.time2Star && level.time2Star > level.time3Star, level.path);
-					level.uploadResource();
+					level.unloadResource();
 				}
 			}
 			BWGameScene.worldNumber = 0;

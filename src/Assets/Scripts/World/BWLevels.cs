@@ -16,7 +16,7 @@ public class BWLevels : CGCustomLevels
         {
             BWLevel level = new BWLevel(APath + AName.Trim(), this);
             level.loadResource();
-            level.uploadResource();
+            level.unloadResource();
             Add(level);
         }));
     }
@@ -158,7 +158,7 @@ public class BWLevel : CGCustomLevel
     {
         loadResource();
         AGame.model.LoadFromNode(levelData, AGame.boundsBox);
-        uploadResource();
+        unloadResource();
         AGame.model.addToScene(AGame);
     }
 

@@ -24,7 +24,7 @@ public class CGCustomLevel
 		loadCount++;
 	}
 
-	public virtual void uploadResource(bool pForce)
+	public virtual void unloadResource(bool pForce)
 	{
 		loadCount--;
 		
@@ -34,9 +34,9 @@ public class CGCustomLevel
 		}
 	}
 
-	public void uploadResource()
+	public void unloadResource()
 	{
-		uploadResource(false);
+		unloadResource(false);
 	}
 
 	public bool loaded()
@@ -110,11 +110,11 @@ public class CGCustomLevels
 		}
 	}
 	
-	public void uploadResources()
+	public void unloadResources()
 	{
 		for (int i = 0; i < Count; i++)
 		{
-			this[i].uploadResource();
+			this[i].unloadResource();
 		}
 	}
 }
