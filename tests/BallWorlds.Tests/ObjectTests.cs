@@ -136,6 +136,7 @@ public class ObjectTests
 		{
 			game.Run("wait 2");
 			Vector3 planet = Obj(game, "BWGravityPlanet").transform.position;
+			Assert.Equal(3, game.Find("atmosphere").transform.lossyScale.x / Obj(game, "BWGravityPlanet").transform.lossyScale.x, 3);
 			GameObject inside = Obj(game, "BWBallStandart", 0), outside = Obj(game, "BWBallStandart", 1);
 			game.Drag(outside, new Vector3(planet.x + 2f, planet.y));
 			game.Drag(inside, new Vector3(planet.x + 1.1f, planet.y));

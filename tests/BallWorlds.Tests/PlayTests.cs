@@ -46,6 +46,14 @@ public class PlayTests
 		game.Drag(balls[0], first);
 	}
 
+	/// <summary>The frames until the first of the matched balls goes: the delay, then the longest interval.</summary>
+	static int FramesToTheFirstToGo(Game game)
+	{
+		int count = Balls(game).Count, frames = 0;
+		for (; frames < 100 && Balls(game).Count(b => b.activeInHierarchy) == count; frames++) game.Run("wait 0.03");
+		return frames;
+	}
+
 	[Fact]
 	public void GameScreenShowsTheLevelTheTimeAndThePopUps()
 	{
@@ -128,14 +136,16 @@ public class PlayTests
 		using (Game game = Open(0, "tap LevelItem0"))
 		{
 			ClosePopUps(game);
-			Place(game, 0);
+			game.Solve();
+			int first = FramesToTheFirstToGo(game);
 			game.Run("wait 5", "tap button_retry");
 			Assert.Null(game.Find("finishScene"));
 			Assert.Equal("0:00", game.Text("timeText"));
 			string best = game.Text("timeRecordText");
 			ClosePopUps(game);
 			game.Run("wait 2");
-			Place(game, 0);
+			game.Solve();
+			Assert.InRange(FramesToTheFirstToGo(game), first - 3, first + 3);
 			game.Run("wait 5");
 			Assert.Null(game.Find("image_cup"));
 			Assert.StartsWith(best, game.Text("textBestTime"));

@@ -52,7 +52,7 @@ public class BWPuzzleFinishAnimator
 
         koefProgresii = (float)Math.Pow(koefShozhdeniyaProgresii, 1.0f / balls.Count);
         float sum = 0;
-        for (int i = balls.Count; i >= 0; i--)
+        for (int i = balls.Count; i > 0; i--)
 	    {
             sum += (float)Math.Pow(koefProgresii, i);
 	    }
@@ -126,5 +126,7 @@ public class BWPuzzleFinishAnimator
         animationStarted = false;
         animationFinished = false;
         startingDestr = false;
+        acummulateTime = 0;
+        balls.Clear();
     }
 }

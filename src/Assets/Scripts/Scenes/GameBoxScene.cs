@@ -155,7 +155,7 @@ public class BWGameBoxScene : CGCustomScene
 		this.setGravity(gravityDefaultX, gravityDefaultY);
 	}
 
-	public void translateToBox(Vector2 pos)
+	public void translateToBox(ref Vector2 pos)
 	{
 		float safe = cellSize / 4f;
 		if(pos.x - safe < boundsBox.left) pos.x = boundsBox.left + safe;

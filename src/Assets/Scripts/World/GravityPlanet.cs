@@ -74,7 +74,7 @@ public class BWGravityPlanet : BWCustomObj
 	public override void LoadFrom(JSONNode ANode)
 	{
 		base.LoadFrom(ANode);
-		atmosphereSize = ANode.readFloat("atmoshpereSize", 2);
+		atmosphereSize = ANode.readFloat("atmoshpereSize", 3);
 		planetSize = ANode.readFloat("planetSize", 1);
 	}
 }

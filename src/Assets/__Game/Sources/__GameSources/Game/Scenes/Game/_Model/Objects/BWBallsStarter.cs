@@ -140,7 +140,7 @@ public class BWBallsStarter : BWCustomObj
         position.x = centerX();
         position.y = centerY();
 
-        game.translateToBox(position);
+        game.translateToBox(ref position);
 
         ball.objMain.SetPosition(position.x, position.y);
         ball.objMain.SetRotateRad(angleOfEnd);
