@@ -29,7 +29,7 @@ internal static class CGGameObjectExt
 		{
 			if (t.parent != null)
 			{
-				if ((t.parent.name == pObj.name) && (t.name == pName))
+				if ((t.parent == pObj.transform) && (t.name == pName))
 				{
 					return t.gameObject;
 				}

@@ -20,6 +20,7 @@ public static class CGStringUtils
 
 	public static string getFormatTimeMS(float pTime)
 	{
+		pTime = (float)Math.Round(pTime, 3);
 		string lResult = getFormatTime(pTime);
 
 		float lMS = (pTime - (int)pTime) * 1000;

@@ -210,6 +210,11 @@ public class ComponentTests
 			level.unloadResource();
 			Assert.False(level.loaded());
 			Assert.Null(level.levelData);
+			level.loadResource();
+			level.loadResource();
+			level.unloadResource(true);
+			Assert.False(level.loaded());
+			Assert.Null(level.levelData);
 		}
 	}
 }

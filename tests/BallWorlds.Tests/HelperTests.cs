@@ -28,6 +28,7 @@ public class HelperTests
 		Assert.Equal("2:05", CGStringUtils.getFormatTime(125.9f));
 		Assert.Equal("1:05.250", CGStringUtils.getFormatTimeMS(65.25f));
 		Assert.Equal("0:00.050", CGStringUtils.getFormatTimeMS(0.05f));
+		Assert.Equal("1:00.000", CGStringUtils.getFormatTimeMS(59.9996f));
 		Assert.Equal("a" + Environment.NewLine + "b", "a\\nb".ReplaceNewLine());
 		Assert.True(CGStringUtils.containsInArrayStartsWith(new List<string> { "x", "Worlds/" }, "Worlds/Ice"));
 		Assert.False(CGStringUtils.containsInArrayStartsWith(new List<string> { "Ice" }, "Worlds/Ice"));
@@ -51,6 +52,16 @@ public class HelperTests
 			Assert.Null(home.GetObjWithoutCheck("button_info"));
 			Assert.Equal("background_settings", home.GetObj("button_info", true).transform.parent.name);
 			Assert.Throws<UnityException>(() => home.GetObj("nothing"));
+			// a child, not the like-named child of a descendant of the same name
+			Func<string, GameObject, GameObject> make = (name, owner) =>
+			{
+				GameObject made = CGGameObjects.CreatePrefabObject("Prefabs/Prefab_Null", owner);
+				made.name = name;
+				return made;
+			};
+			GameObject box = make("box", home);
+			make("item", make("box", box));
+			Assert.Same(make("item", box), box.GetObj("item"));
 			Assert.Equal(0f, home.BoundsObjAlloc().width());
 			Assert.Equal(17.78f, home.BoundsRecursiveAlloc().width(), 3);
 			CGRect r = play.BoundsObjAlloc();

@@ -90,7 +90,7 @@ public class CGLanguages : List<CGLanguage>
 		string s = reader.ReadLine();
 		while(s != null)
 		{
-			string[] str = s.Split('=');
+			string[] str = s.Split(new char[] { '=' }, 2);
 			if(str.Length == 2)
 			{
 				language.Add(str[0].Trim(),str[1].Trim());

@@ -30,6 +30,7 @@ public class CGCustomLevel
 		
 		if (pForce || loadCount == 0)
 		{
+			loadCount = 0;
 			levelData = null;
 		}
 	}

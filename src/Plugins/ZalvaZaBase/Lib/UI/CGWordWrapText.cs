@@ -32,6 +32,7 @@ public class CGWordWrapText : CGMonoBehaviour
 		if (selfBounds.width() < 0.01 || selfBounds.height() < 0.01)
 		{
 			// Объект не в рендере
+			CGRectPool.recycle(selfBounds);
 			return;
 		}
 		CGRectPool.recycle(selfBounds);
@@ -60,7 +61,7 @@ public class CGWordWrapText : CGMonoBehaviour
 		float wordSize = 0f;
 		for (int i = 0; i < sourceText.Length; i++)
 		{
-			if (!textMesh.font.GetCharacterInfo(sourceText[i], out ci)) continue;
+			if (!textMesh.font.GetCharacterInfo(sourceText[i], out ci)) ci.width = 0;
 			lineSize += ci.width * 0.1f;
 			wordSize += ci.width * 0.1f;
 			if (sourceText[i].ToString() == " ")
