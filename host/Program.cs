@@ -12,6 +12,7 @@ using UnityEngine;
 public static class Host
 {
 	const float step = 0.1f;
+	const string usage = "Commands: tap NAME, press X Y, move X Y, release, back, wait SECONDS, show, quit";
 
 	public static void Start()
 	{
@@ -46,7 +47,7 @@ public static class Host
 			case "show": return true;
 			case "quit": return false;
 			default:
-				Console.WriteLine("Commands: tap NAME, press X Y, move X Y, release, back, wait SECONDS, show, quit");
+				Console.WriteLine(usage);
 				return true;
 		}
 		Player.Wait(step);
@@ -114,7 +115,14 @@ public static class Host
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			if (!Execute(line)) break;
+			try
+			{
+				if (!Execute(line)) break;
+			}
+			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) // a word missing or not a number
+			{
+				Console.WriteLine(usage);
+			}
 			Console.WriteLine("--");
 			Console.Write(Screen());
 		}

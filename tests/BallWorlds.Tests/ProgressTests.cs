@@ -42,7 +42,8 @@ public class ProgressTests
 			Assert.Equal("Do you like Ball Worlds? Please rate the game!", game.Text("rateScene/background/Text_rate_message"));
 			game.Run("tap button_rate");
 			Assert.Contains("\"LoginInGameServices\":\"1\"", File.ReadAllText(game.prefs));
-			string screen = NextStart("wait 3", "back", "tap button_no", "tap button_settings");
+			string screen = NextStart("wait 3", "tap", "wait x", "back", "tap button_no", "tap button_settings");
+			Assert.Contains("Commands: tap NAME", screen);
 			Assert.DoesNotContain("Text_rate_message", screen);
 			Assert.Contains("Text_app_quit_query", screen);
 			Assert.Contains("button_music_off_overlay", screen.Substring(screen.LastIndexOf("--")));
