@@ -117,8 +117,9 @@ public class PlayTests
 		using (Game game = Open(0, "tap LevelItem0"))
 		{
 			ClosePopUps(game);
-			Place(game, 0);
-			game.Run("wait 5");
+			game.Solve();
+			game.Run("back", "wait 5");
+			Assert.Null(game.Find("pauseScene"));
 			Assert.StartsWith(game.Text("timeText") + ".", game.Text("textTime"));
 			Assert.Equal(game.Text("textTime"), game.Text("textBestTime"));
 			Assert.Equal(new[] { "1:30", "1:00", "0:30" }, new[] { 1, 2, 3 }.Select(i => game.Text("stars/textTime" + i)));

@@ -210,9 +210,9 @@ public class BWGameScene : CGCustomScene
 
 	private void gamePause()
 	{
-		this.gameBoxScene.gamePause();
 		if(!this.gameBoxScene.isLevelFinished)
 		{
+			this.gameBoxScene.gamePause();
 			this.pauseScene.Show();
 			Analytics.changeScreen(BWAnalyticsConsts.scenePauseScene);
 		}
